@@ -84,10 +84,10 @@ public static class Program
 			Input.axes.Clear();
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			int frames;
-			if (words.Length != 1 || !int.TryParse(words[0], out frames))
-				frames = 1;
-			else
+			if (words.Length == 1 && int.TryParse(words[0], out frames))
 				words = new string[0];
+			else
+				frames = 1;
 			if (words.Length == 3 && words[0] == "hit")
 				Engine.Touch(GameObject.Find(words[1]), GameObject.Find(words[2]));
 			else

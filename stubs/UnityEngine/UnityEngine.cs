@@ -331,8 +331,11 @@ namespace UnityEngine
 			foreach (GameObject go in live)
 				Send(go, "Start");
 			foreach (GameObject go in live)
-				if (go.GetComponent<Rigidbody>())
-					go.transform.position += go.GetComponent<Rigidbody>().velocity * Time.deltaTime;
+			{
+				Rigidbody body = go.GetComponent<Rigidbody>();
+				if (body)
+					go.transform.position += body.velocity * Time.deltaTime;
+			}
 			foreach (GameObject[] pair in touches)
 				if (pair[0] && pair[1])
 				{
