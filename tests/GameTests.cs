@@ -24,16 +24,11 @@ public class GameTests
 		Engine.Step();
 	}
 
-	static GameObject Find(string name)
-	{
-		return GameObject.Find(name);
-	}
-
 	// runs frames until TargetLock's list, made on its Start, holds that many ships
 	static List<Transform> Ships(int count)
 	{
 		Frame();
-		List<Transform> ships = Find("TargetLock").GetComponent<Target_System>().enemyTransforms;
+		List<Transform> ships = GameObject.Find("TargetLock").GetComponent<Target_System>().enemyTransforms;
 		for (int i = 0; i < 100 && ships.Count < count; i++)
 			Frame();
 		return ships;
@@ -64,23 +59,23 @@ public class GameTests
 	[Fact]
 	public void AZeroCountSkipsThatWave()
 	{
-		Find("Mothership").GetComponent<Mothership_Behaviour>().frogNumber = 0;
+		GameObject.Find("Mothership").GetComponent<Mothership_Behaviour>().frogNumber = 0;
 		Assert.Equal(new[] { "Octopus(Clone)", "Octopus(Clone)", "Spider(Clone)" }, Released(40).Take(3));
 	}
 
 	[Fact]
 	public void MothershipCountsHitsAndDestroysWhatHitIt()
 	{
-		Engine.Touch(Find("Mothership"), Find("Probe"));
+		Engine.Touch(GameObject.Find("Mothership"), GameObject.Find("Probe"));
 		Frame();
-		Assert.False(Find("Probe"));
+		Assert.False(GameObject.Find("Probe"));
 		Assert.Contains("Hits: 1", Engine.screen);
 	}
 
 	[Fact]
 	public void PlatformMovesByTheAxesAndRisesOnSpace()
 	{
-		Transform platform = Find("Platform").transform;
+		Transform platform = GameObject.Find("Platform").transform;
 		Input.axes["Horizontal"] = 1;
 		Input.axes["Vertical"] = -0.5f;
 		Frame("space");
@@ -94,7 +89,7 @@ public class GameTests
 	public void Fire1LaunchesAPelletAboveThePlatformAlongItsForward()
 	{
 		Frame("Fire1");
-		GameObject pellet = Find("Pellet(Clone)");
+		GameObject pellet = GameObject.Find("Pellet(Clone)");
 		Assert.Equal(new Vector3(0, 1, 0), pellet.transform.position);
 		Assert.Equal(new Vector3(0, 0, 10), pellet.GetComponent<Rigidbody>().velocity);
 		Assert.Contains("Pellets: 1", Engine.screen);
@@ -105,18 +100,18 @@ public class GameTests
 	{
 		Frame("t");
 		Frame("Fire1");
-		Assert.False(Find("Pellet(Clone)"));
+		Assert.False(GameObject.Find("Pellet(Clone)"));
 		Assert.Contains("Pellets: 0", Engine.screen);
 	}
 
 	[Fact]
 	public void HudButtonsRestartExitAndMute()
 	{
-		GameObject platform = Find("Platform");
+		GameObject platform = GameObject.Find("Platform");
 		Frame("Fire1");
 		Frame("Restart!");
-		Assert.NotSame(platform, Find("Platform"));
-		Assert.False(Find("Pellet(Clone)"));
+		Assert.NotSame(platform, GameObject.Find("Platform"));
+		Assert.False(GameObject.Find("Pellet(Clone)"));
 		Frame("Mute");
 		Assert.True(AudioListener.pause);
 		Frame("Mute");
@@ -129,7 +124,7 @@ public class GameTests
 	public void Fire2LocksOntoEachShipInTurnAndTargetLockParksWhenOff()
 	{
 		List<Transform> ships = Ships(2);
-		Transform targetLock = Find("TargetLock").transform;
+		Transform targetLock = GameObject.Find("TargetLock").transform;
 		Frame("t");
 		Frame("Fire2");
 		Assert.Equal(ships[0].position, targetLock.position);
@@ -146,24 +141,24 @@ public class GameTests
 	{
 		Frame("t");
 		Frame("Fire2");
-		Assert.True(Find("TargetLock").GetComponent<Target_System>().trackingOn);
-		Assert.Equal(new Vector3(0, -2, 0), Find("TargetLock").transform.position);
+		Assert.True(GameObject.Find("TargetLock").GetComponent<Target_System>().trackingOn);
+		Assert.Equal(new Vector3(0, -2, 0), GameObject.Find("TargetLock").transform.position);
 	}
 
 	[Fact]
 	public void LockMovesOnWhenItsShipDiesAndTrackingEndsWhenNoneIsLeft()
 	{
 		Transform[] ships = Ships(2).ToArray();
-		UnityEngine.Object.Destroy(Find("Mothership"));
-		Target_System targeting = Find("TargetLock").GetComponent<Target_System>();
+		UnityEngine.Object.Destroy(GameObject.Find("Mothership"));
+		Target_System targeting = GameObject.Find("TargetLock").GetComponent<Target_System>();
 		Frame("t");
 		Frame("Fire2");
-		Engine.Touch(ships[0].gameObject, Find("Limit"));
+		Engine.Touch(ships[0].gameObject, GameObject.Find("Limit"));
 		Frame();
 		Frame();
 		Frame();
 		Assert.Equal(ships[1].position, targeting.transform.position);
-		Engine.Touch(ships[1].gameObject, Find("Limit"));
+		Engine.Touch(ships[1].gameObject, GameObject.Find("Limit"));
 		Frame();
 		Frame();
 		Assert.False(targeting.trackingOn);
@@ -176,11 +171,11 @@ public class GameTests
 	{
 		List<Transform> ships = Ships(3);
 		GameObject frog = ships[2].gameObject;
-		Engine.Touch(frog, Find("Probe"));
+		Engine.Touch(frog, GameObject.Find("Probe"));
 		Frame("Fire1");
 		Assert.True(frog);
-		Assert.True(Find("Probe"));
-		GameObject pellet = Find("Pellet(Clone)");
+		Assert.True(GameObject.Find("Probe"));
+		GameObject pellet = GameObject.Find("Pellet(Clone)");
 		Engine.Touch(frog, pellet);
 		Frame();
 		Assert.False(pellet);
@@ -191,35 +186,35 @@ public class GameTests
 	[Fact]
 	public void SphereShrinksAndSoundsWhenAShipOrAPelletHitsIt()
 	{
-		GameObject sphere = Find("Sphere");
+		GameObject sphere = GameObject.Find("Sphere");
 		GameObject ship = Ships(1)[0].gameObject;
 		Frame("Fire1");
-		GameObject pellet = Find("Pellet(Clone)");
+		GameObject pellet = GameObject.Find("Pellet(Clone)");
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		Engine.Touch(sphere, ship);
 		Engine.Touch(sphere, pellet);
-		Engine.Touch(sphere, Find("Probe"));
+		Engine.Touch(sphere, GameObject.Find("Probe"));
 		Frame();
 		Assert.Equal(2 * (1 - 0.1f - 0.05f), sphere.transform.localScale.y, 5);
 		Assert.False(ship);
 		Assert.False(pellet);
-		Assert.True(Find("Probe"));
+		Assert.True(GameObject.Find("Probe"));
 		Assert.Equal(2, output.ToString().Split("Sphere plays its sound").Length - 1);
 	}
 
 	[Fact]
 	public void LimitDestroysThePlatform()
 	{
-		Engine.Touch(Find("Limit"), Find("Platform"));
+		Engine.Touch(GameObject.Find("Limit"), GameObject.Find("Platform"));
 		Frame();
-		Assert.False(Find("Platform"));
+		Assert.False(GameObject.Find("Platform"));
 	}
 
 	[Fact]
 	public void ProbeColourGoesToColorEndAndBack()
 	{
-		Material probe = Find("Probe").GetComponent<Renderer>().material;
+		Material probe = GameObject.Find("Probe").GetComponent<Renderer>().material;
 		Frame();
 		Assert.Equal(Color.red, probe.color);
 		for (int i = 0; i < 10; i++)
