@@ -46,8 +46,9 @@ public class ships_Behaviour : MonoBehaviour
 	/// </summary>
 	void OnDestroy()
 	{
-		//remove the destroyed ship from the list of active ships
-		TargetLock.GetComponent<Target_System>().enemyTransforms.Remove(transform);
+		//remove the destroyed ship from the list of active ships, unless TargetLock went first
+		if (TargetLock)
+			TargetLock.GetComponent<Target_System>().enemyTransforms.Remove(transform);
 		
 		print ("Script was destroyed");
 	}

@@ -108,6 +108,7 @@ public class GameTests
 	public void HudButtonsRestartExitAndMute()
 	{
 		GameObject platform = GameObject.Find("Platform");
+		Ships(1);
 		Frame("Fire1");
 		Frame("Restart!");
 		Assert.NotSame(platform, GameObject.Find("Platform"));

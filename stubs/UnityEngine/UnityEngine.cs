@@ -69,8 +69,11 @@ namespace UnityEngine
 			return c;
 		}
 
+		// as in Unity, a destroyed object throws
 		public T GetComponent<T>()
 		{
+			if (destroyed)
+				throw new InvalidOperationException(name + " has been destroyed");
 			return components.OfType<T>().FirstOrDefault();
 		}
 
