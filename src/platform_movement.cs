@@ -75,14 +75,10 @@ public class platform_movement : MonoBehaviour
 
 		GUI.Label (new Rect (150, 50, 100, 20), "Pellets: " + pelletsFired );
 		
-		// Reading the current pause state each frame keeps the button as a toggle even if audio is
-		// paused elsewhere.
-		bool setMute = AudioListener.pause;
-		
+		// The button toggles the current pause state, even if audio was paused elsewhere.
 		if (GUI.Button(new Rect(10, 140, buttonWidth, buttonHeight), "Mute"))
 		{
-			setMute = !setMute;
-			AudioListener.pause = setMute;
+			AudioListener.pause = !AudioListener.pause;
 		}
 	}
 }
